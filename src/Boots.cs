@@ -18,9 +18,9 @@ public class Boots : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // Only positive x or y velocity counts as moving. Play restarts the clip each step, and
+        // Any non-zero velocity counts as moving. Play restarts the clip each step, and
         // the volume is muted unless walking at full speed.
-        if ( player.rigidbody2D.velocity.x > 0 || player.rigidbody2D.velocity.y > 0 ) {
+        if ( player.rigidbody2D.velocity.x != 0 || player.rigidbody2D.velocity.y != 0 ) {
             if (player.currentSpeed == player.speed)
             {
                 audio.volume = GameManager.volume;

@@ -3,9 +3,7 @@ using UnityEngine;
 public class BuyItems : MonoBehaviour {
 
     public void buy1() {
-        // Uses strictly greater, so cash equal to the price buys nothing. The same holds for every
-        // item.
-        if (GameManager.cash > 100)
+        if (GameManager.cash >= 100)
         {
             GameManager.desintegrator += 1;
             GameManager.cash -= 100;
@@ -14,7 +12,7 @@ public class BuyItems : MonoBehaviour {
 
     public void buy2()
     {
-        if (GameManager.cash > 125)
+        if (GameManager.cash >= 125)
         {
             GameManager.disableCamera += 1;
             GameManager.cash -= 125;
@@ -23,7 +21,7 @@ public class BuyItems : MonoBehaviour {
 
     public void buy3()
     {
-        if (GameManager.cash > 75)
+        if (GameManager.cash >= 75)
         {
             GameManager.radio += 1;
             GameManager.cash -= 75;
@@ -32,7 +30,7 @@ public class BuyItems : MonoBehaviour {
 
     public void buy4()
     {
-        if (GameManager.cash > 150)
+        if (GameManager.cash >= 150)
         {
             GameManager.boots += 0.3f;
             GameManager.cash -= 150;
@@ -41,7 +39,7 @@ public class BuyItems : MonoBehaviour {
 
     public void buy5()
     {
-        if (GameManager.cash > 225)
+        if (GameManager.cash >= 225)
         {
             GameManager.koef += 0.2f;
             GameManager.cash -= 225;

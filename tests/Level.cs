@@ -4,14 +4,13 @@ using Xunit;
 // The scene and the scripts' state are static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Base of the tests: each starts on an empty scene and builds the objects it needs, as a level does.
-/// </summary>
+// Each test starts on an empty scene and builds the objects it needs, as a level does.
 public class Level {
 
     public Level() {
         Engine.Reset();
         GameManager.cash = GameManager.desintegrator = GameManager.disableCamera = GameManager.radio = 0;
+        GameManager.boots = GameManager.koef = 0;
         GameManager.volume = 1;
         GameManager.active = 1;
         GameManager.done = false;
@@ -39,9 +38,7 @@ public class Level {
         }
     }
 
-    /// <summary>
-    /// A contact, delivered as Unity would: message to the touched object with the other's collider.
-    /// </summary>
+    // A contact, as Unity delivers it: the message to the touched object with the other's collider.
     protected static void Touch(GameObject touched, string message, GameObject other) {
         touched.SendMessage(message, other.GetComponent<Collider2D>());
     }

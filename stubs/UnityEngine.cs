@@ -12,10 +12,8 @@ namespace UnityEngine {
     public class Object {
         public string name;
 
-        /// <summary>
-        /// A GameObject leaves the scene with its children; a component leaves its object. Pending
-        /// Invokes of what is destroyed are dropped.
-        /// </summary>
+        // A GameObject leaves the scene with its children; a component leaves its object. Pending
+        // Invokes of what is destroyed are dropped.
         public static void Destroy(Object obj) {
             if (obj is GameObject go) {
                 foreach (Transform child in go.transform.Children()) {
@@ -29,10 +27,8 @@ namespace UnityEngine {
             }
         }
 
-        /// <summary>
-        /// Copies a GameObject into the scene, active as a prefab's instance is, with a shallow copy of
-        /// each component.
-        /// </summary>
+        // Copies a GameObject into the scene, active as a prefab's instance is, with a shallow copy of
+        // each component.
         public static Object Instantiate(Object original) {
             GameObject from = (GameObject)original;
             GameObject copy = new GameObject(from.name) { tag = from.tag, layer = from.layer };
@@ -49,9 +45,7 @@ namespace UnityEngine {
             return copy;
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object {
-            return Engine.scene.SelectMany(go => go.components.Prepend<Object>(go)).OfType<T>().ToArray();
-        }
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.scene.SelectMany(go => go.components.Prepend<Object>(go)).OfType<T>().ToArray();
     }
 
     public class GameObject : Object {
@@ -67,12 +61,10 @@ namespace UnityEngine {
             Engine.scene.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public GameObject gameObject => this;
+        public AudioSource audio => GetComponent<AudioSource>();
 
-        public void SetActive(bool value) {
-            activeSelf = value;
-        }
+        public void SetActive(bool value) => activeSelf = value;
 
         public T AddComponent<T>() where T : Component, new() {
             T component = new T { gameObject = this };
@@ -80,24 +72,14 @@ namespace UnityEngine {
             return component;
         }
 
-        public T GetComponent<T>() where T : Component {
-            return components.OfType<T>().FirstOrDefault();
-        }
+        public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
-        /// <summary>
-        /// Looks on this object first, then on its children.
-        /// </summary>
-        public T GetComponentInChildren<T>() where T : Component {
-            return GetComponent<T>() ?? transform.Children().Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
-        }
+        // Looks on this object first, then on its children.
+        public T GetComponentInChildren<T>() where T : Component => GetComponent<T>() ?? transform.Children().Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
 
-        public static GameObject FindGameObjectWithTag(string tag) {
-            return Engine.scene.FirstOrDefault(go => go.activeSelf && go.tag == tag);
-        }
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.scene.FirstOrDefault(go => go.activeSelf && go.tag == tag);
 
-        /// <summary>
-        /// Calls the named method, public or not, on each MonoBehaviour of this object that has it.
-        /// </summary>
+        // Calls the named method, public or not, on each MonoBehaviour of this object that has it.
         public void SendMessage(string methodName, object value) {
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList()) {
                 MethodInfo method = Engine.Method(behaviour, methodName);
@@ -108,18 +90,14 @@ namespace UnityEngine {
 
     public class Component : Object {
         public GameObject gameObject { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
-        public AudioSource audio { get { return gameObject.audio; } }
-        public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
+        public Transform transform => gameObject.transform;
+        public string tag => gameObject.tag;
+        public AudioSource audio => gameObject.audio;
+        public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
 
-        public T GetComponent<T>() where T : Component {
-            return gameObject.GetComponent<T>();
-        }
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
-        public T GetComponentInChildren<T>() where T : Component {
-            return gameObject.GetComponentInChildren<T>();
-        }
+        public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
     }
 
     public class Behaviour : Component {
@@ -129,35 +107,25 @@ namespace UnityEngine {
     public class MonoBehaviour : Behaviour {
         internal bool started;
 
-        public void Invoke(string methodName, float time) {
-            Engine.invokes.Add((this, methodName, Time.time + time));
-        }
+        public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
     }
 
-    /// <summary>
-    /// World position and rotation only: children do not follow their parent.
-    /// </summary>
+    // World position and rotation only: children do not follow their parent.
     public class Transform : Component {
         public Vector3 position;
         public Quaternion rotation = Quaternion.Euler(0, 0, 0);
         public Transform parent;
 
-        public Transform FindChild(string name) {
-            return Children().FirstOrDefault(c => c.gameObject.name == name);
-        }
+        public Transform FindChild(string name) => Children().FirstOrDefault(c => c.gameObject.name == name);
 
-        internal List<Transform> Children() {
-            return Engine.scene.Where(go => go.transform.parent == this).Select(go => go.transform).ToList();
-        }
+        internal List<Transform> Children() => Engine.scene.Where(go => go.transform.parent == this).Select(go => go.transform).ToList();
     }
 
     public class Rigidbody2D : Component {
         public Vector2 velocity;
     }
 
-    /// <summary>
-    /// Every collider is a circle here.
-    /// </summary>
+    // Every collider is a circle here.
     public class Collider2D : Behaviour {
         public float radius = 0.5f;
     }
@@ -169,40 +137,26 @@ namespace UnityEngine {
     public class AudioClip : Object {
     }
 
-    /// <summary>
-    /// No sound device: Play starts or restarts, Stop stops, and isPlaying tells which was last.
-    /// </summary>
+    // No sound device: Play starts or restarts, Stop stops, and isPlaying tells which was last.
     public class AudioSource : Behaviour {
         public AudioClip clip;
         public float volume = 1;
         public bool isPlaying { get; private set; }
 
-        public void Play() {
-            isPlaying = true;
-        }
+        public void Play() => isPlaying = true;
 
-        public void Stop() {
-            isPlaying = false;
-        }
+        public void Stop() => isPlaying = false;
     }
 
     public class Animator : Behaviour {
         Dictionary<string, bool> values = new Dictionary<string, bool>();
 
-        public void SetBool(string name, bool value) {
-            values[name] = value;
-        }
+        public void SetBool(string name, bool value) => values[name] = value;
 
-        public void SetTrigger(string name) {
-            values[name] = true;
-        }
+        public void SetTrigger(string name) => values[name] = true;
 
-        /// <summary>
-        /// Reads back a bool or a trigger that was set, for the host.
-        /// </summary>
-        public bool GetBool(string name) {
-            return values.TryGetValue(name, out bool value) && value;
-        }
+        // Reads back a bool or a trigger that was set, for the host.
+        public bool GetBool(string name) => values.TryGetValue(name, out bool value) && value;
     }
 
     public class Light : Behaviour {
@@ -215,14 +169,10 @@ namespace UnityEngine {
     }
 
     public class Camera : Behaviour {
-        public static Camera main { get { return GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>(); } }
+        public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
 
-        /// <summary>
-        /// The stand-in screen is centred on the camera, one pixel to one world unit.
-        /// </summary>
-        public Vector3 ScreenToWorldPoint(Vector3 position) {
-            return transform.position + position;
-        }
+        // The stand-in screen is centred on the camera, one pixel to one world unit.
+        public Vector3 ScreenToWorldPoint(Vector3 position) => transform.position + position;
     }
 
     public struct RaycastHit2D {
@@ -231,10 +181,8 @@ namespace UnityEngine {
 
     public static class Physics2D {
 
-        /// <summary>
-        /// The nearest collider on an active object whose layer is in the mask and whose circle the
-        /// ray crosses.
-        /// </summary>
+        // The nearest collider on an active object whose layer is in the mask and whose circle the
+        // ray crosses.
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) {
             RaycastHit2D hit = new RaycastHit2D();
             Vector2 d = direction * (1 / direction.magnitude);
@@ -259,21 +207,15 @@ namespace UnityEngine {
     public static class LayerMask {
         static readonly string[] names = { "Default", "Wall", "Enemy", "CCTV" };
 
-        public static int NameToLayer(string layerName) {
-            return Array.IndexOf(names, layerName);
-        }
+        public static int NameToLayer(string layerName) => Array.IndexOf(names, layerName);
 
-        public static int GetMask(params string[] layerNames) {
-            return layerNames.Sum(n => 1 << NameToLayer(n));
-        }
+        public static int GetMask(params string[] layerNames) => layerNames.Sum(n => 1 << NameToLayer(n));
     }
 
     public record struct Vector2(float x, float y) {
-        public float magnitude { get { return MathF.Sqrt(x * x + y * y); } }
+        public float magnitude => MathF.Sqrt(x * x + y * y);
 
-        public static float Distance(Vector2 a, Vector2 b) {
-            return (a - b).magnitude;
-        }
+        public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) {
             Vector2 delta = target - current;
@@ -281,23 +223,21 @@ namespace UnityEngine {
             return distance <= maxDistanceDelta ? target : current + delta * (maxDistanceDelta / distance);
         }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
+        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
     }
 
     public record struct Vector3(float x, float y, float z) {
-        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
+        public static Vector3 forward => new Vector3(0, 0, 1);
 
-        public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-        public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     }
 
-    /// <summary>
-    /// Right for turns about z, the only ones a top-down 2D game makes: x and y angles are left at 0.
-    /// </summary>
+    // Right for turns about z, the only ones a top-down 2D game makes: x and y angles are left at 0.
     public struct Quaternion {
         public float x, y, z, w;
 
@@ -306,23 +246,17 @@ namespace UnityEngine {
             return new Quaternion { z = MathF.Sin(half), w = MathF.Cos(half) };
         }
 
-        /// <summary>
-        /// z in 0..360.
-        /// </summary>
-        public Vector3 eulerAngles { get { return new Vector3(0, 0, (MathF.Atan2(z, w) * 360 / MathF.PI % 360 + 360) % 360); } }
+        // z in 0..360.
+        public Vector3 eulerAngles => new Vector3(0, 0, (MathF.Atan2(z, w) * 360 / MathF.PI % 360 + 360) % 360);
 
-        /// <summary>
-        /// For a forward in the xy plane and z up, as EnemyAI asks: the turn about z that Unity's
-        /// rotation keeps once its x and y are zeroed, the heading of forward plus 90 degrees.
-        /// </summary>
-        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) {
-            return Euler(0, 0, MathF.Atan2(forward.y, forward.x) * 180 / MathF.PI + 90);
-        }
+        // For a forward in the xy plane and z up, as EnemyAI asks: the turn about z that Unity's
+        // rotation keeps once its x and y are zeroed, the heading of forward plus 90 degrees.
+        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) => Euler(0, 0, MathF.Atan2(forward.y, forward.x) * 180 / MathF.PI + 90);
     }
 
     public record struct Color(float r, float g, float b, float a) {
-        public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
-        public static Color white { get { return new Color(1, 1, 1, 1); } }
+        public static Color grey => new Color(0.5f, 0.5f, 0.5f, 1);
+        public static Color white => new Color(1, 1, 1, 1);
     }
 
     public static class Mathf {
@@ -330,9 +264,7 @@ namespace UnityEngine {
     }
 
     public static class Debug {
-        public static void Log(object message) {
-            Console.WriteLine(message);
-        }
+        public static void Log(object message) => Console.WriteLine(message);
     }
 
     public class HideInInspector : Attribute {
@@ -352,36 +284,28 @@ namespace UnityEngine {
         internal static float horizontal, vertical;
         public static Vector3 mousePosition { get; internal set; }
 
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && clicked; }
-        public static float GetAxis(string axisName) { return axisName == "Horizontal" ? horizontal : vertical; }
+        public static bool GetKey(KeyCode key) => held.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => pressed.Contains(key);
+        public static bool GetMouseButtonDown(int button) => button == 0 && clicked;
+        public static float GetAxis(string axisName) => axisName == "Horizontal" ? horizontal : vertical;
     }
 
-    /// <summary>
-    /// No scenes exist here: LoadLevel records the name.
-    /// </summary>
+    // No scenes exist here: LoadLevel records the name.
     public static class Application {
         public static string loadedLevelName { get; internal set; }
 
-        public static void LoadLevel(string name) {
-            loadedLevelName = name;
-        }
+        public static void LoadLevel(string name) => loadedLevelName = name;
     }
 
-    /// <summary>
-    /// The host's part, which Unity itself plays; for the example and the tests only. Contacts are not
-    /// computed: the host delivers OnTrigger*2D and OnCollisionStay2D with GameObject.SendMessage.
-    /// </summary>
+    // The host's part, which Unity itself plays; for the example and the tests only. Contacts are not
+    // computed: the host delivers OnTrigger*2D and OnCollisionStay2D with GameObject.SendMessage.
     public static class Engine {
         internal static List<GameObject> scene = new List<GameObject>();
         internal static List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
 
-        /// <summary>
-        /// One frame: Start once before a behaviour's first step, FixedUpdate, rigidbodies move by
-        /// velocity, Update, then the due Invokes (on inactive objects too); this frame's keys and
-        /// click are then forgotten.
-        /// </summary>
+        // One frame: Start once before a behaviour's first step, FixedUpdate, rigidbodies move by
+        // velocity, Update, then the due Invokes (on inactive objects too); this frame's keys and
+        // click are then forgotten.
         public static void Step(float deltaTime) {
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
@@ -411,27 +335,15 @@ namespace UnityEngine {
             }
         }
 
-        internal static MethodInfo Method(MonoBehaviour behaviour, string name) {
-            return behaviour.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        }
+        internal static MethodInfo Method(MonoBehaviour behaviour, string name) => behaviour.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
-        /// <summary>
-        /// Keys held from now on; none, to release them all.
-        /// </summary>
-        public static void Hold(params KeyCode[] keys) {
-            Input.held = new HashSet<KeyCode>(keys);
-        }
+        // Keys held from now on; none, to release them all.
+        public static void Hold(params KeyCode[] keys) => Input.held = new HashSet<KeyCode>(keys);
 
-        /// <summary>
-        /// A key pressed down this frame.
-        /// </summary>
-        public static void Press(KeyCode key) {
-            Input.pressed.Add(key);
-        }
+        // A key pressed down this frame.
+        public static void Press(KeyCode key) => Input.pressed.Add(key);
 
-        /// <summary>
-        /// A left click this frame at a screen point.
-        /// </summary>
+        // A left click this frame at a screen point.
         public static void Click(Vector3 screenPoint) {
             Input.mousePosition = screenPoint;
             Input.clicked = true;
@@ -442,9 +354,7 @@ namespace UnityEngine {
             Input.vertical = vertical;
         }
 
-        /// <summary>
-        /// Empties the scene, the clock, the pending Invokes, the input and the loaded level.
-        /// </summary>
+        // Empties the scene, the clock, the pending Invokes, the input and the loaded level.
         public static void Reset() {
             scene.Clear();
             invokes.Clear();
@@ -475,9 +385,7 @@ namespace UnityEngine.UI {
 
 namespace UnityEngine.SceneManagement {
 
-    /// <summary>
-    /// WinScreen names this namespace and calls nothing in it.
-    /// </summary>
+    // WinScreen names this namespace and calls nothing in it.
     public static class SceneManager {
     }
 }

@@ -56,22 +56,18 @@ public class PlayerTests : Level {
 
     [Fact]
     public void EnemyHearsThePlayerAtFullSpeedWithinVolumeTimes5() {
-        Player(4.9f, 0);
-        Guard(0);
-        Steps(1);
-        Assert.True(EnemyAI.isOnAlert);
-    }
-
-    [Fact]
-    public void EnemyDoesNotHearThePlayerSneakingOrFartherAway() {
         GameObject player = Player(4.9f, 0);
         Guard(0);
         Engine.Hold(KeyCode.LeftShift);
         Steps(1);
+        Assert.False(EnemyAI.isOnAlert);
         Engine.Hold();
         player.transform.position = new Vector3(5.1f, 0, 0);
         Steps(1);
         Assert.False(EnemyAI.isOnAlert);
+        player.transform.position = new Vector3(4.9f, 0, 0);
+        Steps(1);
+        Assert.True(EnemyAI.isOnAlert);
     }
 
     // The waypoints the enemy reaches, in order, starting below the first one.

@@ -18,8 +18,8 @@ public class Boots : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // Any non-zero velocity counts as moving. Play restarts the clip each step, and
-        // the volume is muted unless walking at full speed.
+        // Any non-zero velocity counts as moving. Play starts the clip only when it is not already
+        // playing, and the volume is muted unless walking at full speed.
         if ( player.rigidbody2D.velocity.x != 0 || player.rigidbody2D.velocity.y != 0 ) {
             if (player.currentSpeed == player.speed)
             {
@@ -30,7 +30,10 @@ public class Boots : MonoBehaviour {
                 audio.volume = 0; ;
             }
 
-            this.gameObject.audio.Play();
+            if (!audio.isPlaying)
+            {
+                this.gameObject.audio.Play();
+            }
         }
     }
 }

@@ -21,11 +21,12 @@ public class PlayerShoot : MonoBehaviour {
             if(hit.collider!=null)
             {
                 // GameManager.active picks the gadget: 1 removes an Enemy-tagged hit, 2 a
-                // CameraTarget-tagged one, 3 drops a radio on any hit.
+                // CameraTarget-tagged one, 3 drops a radio on any hit; each only while its count is
+                // above zero.
                 if (GameManager.active == 1)
                 {
                     Debug.Log(hit.collider.tag);
-                    if (hit.collider.tag == "Enemy")
+                    if (hit.collider.tag == "Enemy" && GameManager.desintegrator > 0)
                     {
 
                         GameManager.desintegrator = GameManager.desintegrator - 1;
@@ -35,14 +36,14 @@ public class PlayerShoot : MonoBehaviour {
                 }
                 else if(GameManager.active == 2)
                 {
-                    if (hit.collider.tag == "CameraTarget")
+                    if (hit.collider.tag == "CameraTarget" && GameManager.disableCamera > 0)
                     {
                         GameManager.disableCamera = GameManager.disableCamera - 1;
                         // CameraAnimation sits on the target's parent.
                         hit.collider.transform.parent.GetComponent<CameraAnimation>().Die();
                     }
                 }
-                else if(GameManager.active == 3)
+                else if(GameManager.active == 3 && GameManager.radio > 0)
                 {
                     GameManager.radio = GameManager.radio - 1;
                     Instantiate(radio);

@@ -160,12 +160,23 @@ public class PlayerTests : Level {
     }
 
     [Fact]
-    public void ShotsThatHitNoTargetOfTheGadgetDoNothing() {
+    public void ShotsThatHitNoTargetOfTheGadgetOrHaveNoneLeftDoNothing() {
         GameObject guard = Shooter();
+        GameObject cctv = Obj("CCTV", 0, 6);
+        cctv.AddComponent<CameraAnimation>();
+        Block("Target", 0, 6, "CCTV", "CameraTarget", cctv.transform);
+        Fire(KeyCode.Alpha2, 0, 6);
+        Assert.Single(Object.FindObjectsOfType<CameraAnimation>());
+        GameManager.disableCamera = 1;
         Fire(KeyCode.Alpha2, 8, 0);
-        Block("Wall", 4, 0, "Wall");
         Fire(KeyCode.Alpha1, 8, 0);
+        Block("Wall", 4, 0, "Wall");
+        Fire(KeyCode.Alpha3, 4, 0);
+        GameManager.desintegrator = 1;
+        Fire(KeyCode.Alpha1, 8, 0);
+        Steps(1);
         Assert.False(guard.GetComponent<Animator>().GetBool("DieTrig"));
-        Assert.Equal((0, 0), (GameManager.desintegrator, GameManager.disableCamera));
+        Assert.Empty(Object.FindObjectsOfType<RadioController>().Where(r => r.gameObject.activeSelf));
+        Assert.Equal((1, 1, 0), (GameManager.desintegrator, GameManager.disableCamera, GameManager.radio));
     }
 }

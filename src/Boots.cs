@@ -27,12 +27,12 @@ public class Boots : MonoBehaviour {
             }
             else
             {
-                audio.volume = 0; ;
+                audio.volume = 0;
             }
 
             if (!audio.isPlaying)
             {
-                this.gameObject.audio.Play();
+                audio.Play();
             }
         }
     }

@@ -28,7 +28,7 @@ public class Elevator : MonoBehaviour {
             {
                 // E moves the player to the next floor and R to the previous one. coords and
                 // minimapCoords are indexed by floor, so level+1 and level-1 must exist.
-                Vector3 target = (Vector3)GameManager.coords[level + 1];
+                Vector3 target = GameManager.coords[level + 1];
                 // A z of 100 matches the depth EnemyAI keeps enemies at.
                 target.z = 100;
                 other.gameObject.transform.position = target;
@@ -36,7 +36,7 @@ public class Elevator : MonoBehaviour {
             }
             if (Input.GetKeyDown(KeyCode.R))
             {
-                Vector3 target = (Vector3)GameManager.coords[level - 1];
+                Vector3 target = GameManager.coords[level - 1];
                 target.z = 100;
                 other.gameObject.transform.position = target;
                 MinimapController.center = GameManager.minimapCoords[level - 1];

@@ -23,7 +23,7 @@ public class Enemy : MonoBehaviour {
         {
             anim.SetTrigger("EnemyIdle");
         }
-        PlayerMovement playerScript = GameObject.FindGameObjectWithTag("Player").transform.gameObject.GetComponent<PlayerMovement>();
+        PlayerMovement playerScript = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerMovement>();
         // Hearing check: the alarm fires when the walking path to the player is shorter than
         // volume*5, only at full speed. Otherwise the limit is 0. For example, volume 2 gives 10
         // units.
@@ -47,7 +47,7 @@ public class Enemy : MonoBehaviour {
     }
 
     public void Die() {
-        rigidbody2D.velocity = new Vector2(0, 0);
+        rigidbody2D.velocity = Vector2.zero;
         anim.SetTrigger("DieTrig");
         // The half-second delay lets the death animation play before removal.
         Invoke("Distroj", 0.5f);

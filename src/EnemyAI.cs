@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 public class EnemyAI : MonoBehaviour
@@ -117,7 +116,7 @@ public class EnemyAI : MonoBehaviour
             }
             else
             {
-                if (Vector2.Distance((Vector2)transform.position, path[wayp]) < 0.1)
+                if (Vector2.Distance(transform.position, path[wayp]) < 0.1)
                 {
                     // Loops from the last point straight back to the first.
                     wayp = (wayp + 1) % path.Count;
@@ -142,7 +141,7 @@ public class EnemyAI : MonoBehaviour
         }
         // speed*deltaTime gives units per step. z is forced to 100, the player's depth after an
         // elevator move.
-        Vector3 a = Vector2.MoveTowards((Vector2)transform.position, dest, speed * Time.deltaTime);
+        Vector3 a = Vector2.MoveTowards(transform.position, dest, speed * Time.deltaTime);
         a.z = 100;
         transform.position = a;
 

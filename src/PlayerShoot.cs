@@ -17,7 +17,7 @@ public class PlayerShoot : MonoBehaviour {
             Vector2 smer = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
             // Ray from the player toward the clicked world point; only the Wall, Enemy and CCTV
             // layers count, so a wall stops the shot first.
-            RaycastHit2D hit = Physics2D.Raycast((Vector2)transform.position, smer, Mathf.Infinity, LayerMask.GetMask("Wall", "Enemy", "CCTV"));
+            RaycastHit2D hit = Physics2D.Raycast(transform.position, smer, Mathf.Infinity, LayerMask.GetMask("Wall", "Enemy", "CCTV"));
             if(hit.collider!=null)
             {
                 // GameManager.active picks the gadget: 1 removes an Enemy-tagged hit, 2 a

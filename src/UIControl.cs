@@ -24,15 +24,15 @@ public class UIControl : MonoBehaviour {
         // turns grey when its count is zero.
         if (GameManager.desintegrator == 0)
         {
-            pucaImg1.GetComponent<Image>().color = Color.grey;
+            pucaImg1.color = Color.grey;
         }
         if (GameManager.disableCamera == 0)
         {
-            pucaImg2.GetComponent<Image>().color = Color.grey;
+            pucaImg2.color = Color.grey;
         }
         if (GameManager.radio == 0)
         {
-            pucaImg3.GetComponent<Image>().color = Color.grey;
+            pucaImg3.color = Color.grey;
         }
     }
 }

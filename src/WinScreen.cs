@@ -1,6 +1,3 @@
-using UnityEngine.SceneManagement;
-
-
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,11 +23,10 @@ public class WinScreen : MonoBehaviour {
     //Next metoda, unistava sve sto mozda ostane od trenutnog levela i ode u Level3
     public void Next()
     {
-        GameObject[] objects = FindObjectsOfType<GameObject>();
-        foreach (GameObject go in objects)
+        foreach (GameObject go in FindObjectsOfType<GameObject>())
         {
             if (go.GetComponent<GameManager>() == null)
-                Destroy(go.gameObject);
+                Destroy(go);
         }
 
         Application.LoadLevel("Level3");

@@ -213,6 +213,8 @@ namespace UnityEngine {
     }
 
     public record struct Vector2(float x, float y) {
+        public static Vector2 zero => new Vector2(0, 0);
+
         public float magnitude => MathF.Sqrt(x * x + y * y);
 
         public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
@@ -380,12 +382,5 @@ namespace UnityEngine.UI {
     }
 
     public class InputField : Behaviour {
-    }
-}
-
-namespace UnityEngine.SceneManagement {
-
-    // WinScreen names this namespace and calls nothing in it.
-    public static class SceneManager {
     }
 }
